@@ -1,0 +1,8 @@
+namespace Mega_Encryption
+{
+    enum Encryption_State
+    {
+        Encrypt,
+        Decrypt
+    }
+}
