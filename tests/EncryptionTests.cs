@@ -11,9 +11,9 @@ namespace Mega_Encryption
         const string psw = "kEy";
         readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
-        static byte[] Shift(byte[] bytes, int sign)
+        static byte[] Shift(byte[] bytes)
         {
-            return bytes.Select((b, i) => (byte)(b + sign * psw[i % psw.Length])).ToArray();
+            return bytes.Select((b, i) => (byte)(b + psw[i % psw.Length])).ToArray();
         }
 
         static string Run(string input, string output, Encryption_State state)
@@ -51,14 +51,14 @@ namespace Mega_Encryption
             string input = Path.Combine(dir, "plain.bin"), output = Path.Combine(dir, "coded.bin");
             File.WriteAllBytes(input, plain);
             Assert.Equal("Information", Run(input, output, Encryption_State.Encrypt));
-            Assert.Equal(Shift(plain, 1), File.ReadAllBytes(output));
+            Assert.Equal(Shift(plain), File.ReadAllBytes(output));
         }
 
         [Fact]
         public void DecryptRestoresOriginalBytes()
         {
             string input = Path.Combine(dir, "coded.bin"), output = Path.Combine(dir, "plain.bin");
-            File.WriteAllBytes(input, Shift(plain, 1));
+            File.WriteAllBytes(input, Shift(plain));
             Assert.Equal("Information", Run(input, output, Encryption_State.Decrypt));
             Assert.Equal(plain, File.ReadAllBytes(output));
         }
