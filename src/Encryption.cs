@@ -75,17 +75,19 @@ namespace Mega_Encryption
                     }
                 }
                 string extension = Path.GetExtension(path);
-                SaveFileDialog sfd = new SaveFileDialog();
-                sfd.Filter = "Files (*" + extension + ") | *" + extension;
-                if (sfd.ShowDialog() == DialogResult.OK)
+                using (SaveFileDialog sfd = new SaveFileDialog())
                 {
-                    File.WriteAllBytes(sfd.FileName, cod);
+                    sfd.Filter = "Files (*" + extension + ") | *" + extension;
+                    if (sfd.ShowDialog() == DialogResult.OK)
+                    {
+                        File.WriteAllBytes(sfd.FileName, cod);
+                        MessageBox.Show("File regenerated successfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    }
                 }
-                MessageBox.Show("File regenerated successfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                MessageBox.Show("File in use!\nTry again...", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(ex.Message + "\nTry again...", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
         }
     }

@@ -32,9 +32,9 @@ namespace Mega_Encryption
         }
         void Browse(object sender, EventArgs e)
         {
-            OpenFileDialog ofd = new OpenFileDialog();
-            if (ofd.ShowDialog() == DialogResult.OK)
-                path.Text = ofd.FileName;
+            using (OpenFileDialog ofd = new OpenFileDialog())
+                if (ofd.ShowDialog() == DialogResult.OK)
+                    path.Text = ofd.FileName;
         }
         void Run(Encryption_State state)
         {
