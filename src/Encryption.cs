@@ -34,17 +34,17 @@ namespace Mega_Encryption
                 {
                     for (int i = 0; i < inf.Length; i++)
                     {
-                        byte vx = inf[i],
-                             ky = key[i];
+                        byte v = inf[i],
+                             k = key[i];
                         int V = -1, K = -1;
                         for (int j = 0; j < 256; j++)
-                            if (abc[j] == vx)
+                            if (abc[j] == v)
                             {
                                 V = j;
                                 break;
                             }
                         for (int j = 0; j < 256; j++)
-                            if (abc[j] == ky)
+                            if (abc[j] == k)
                             {
                                 K = j;
                                 break;
